@@ -135,14 +135,6 @@ namespace UnityEngine
 			return !(a == b);
 		}
 
-		public override bool Equals(object o) {
-			return o is Object b && this == b;
-		}
-
-		public override int GetHashCode() {
-			return base.GetHashCode();
-		}
-
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object {
 			Dictionary<Object, Object> map = new Dictionary<Object, Object>();
 			GameObject copy = Engine.Copy(original as GameObject, null, map);
@@ -249,19 +241,18 @@ namespace UnityEngine
 			return (Component)MemberwiseClone();
 		}
 
-		static string lastError;
+		static HashSet<string> logged = new HashSet<string>();
 
-		// Calls a method by name as Unity does, private ones too; what it throws is logged, once while it
-		// repeats (as the console's Collapse does), and play goes on.
+		// Calls a method by name as Unity does, private ones too; what it throws is logged, each error once
+		// (as the console's Collapse does), and play goes on.
 		internal void Call(string method) {
 			try {
 				GetType().GetMethod(method, Engine.Any, null, Type.EmptyTypes, null)?.Invoke(this, null);
 			} catch (TargetInvocationException e) {
 				string error = e.InnerException.Message + e.InnerException.StackTrace.Split('\n')[0];
-				if (error != lastError) {
+				if (logged.Add(error)) {
 					Debug.LogError(error);
 				}
-				lastError = error;
 			}
 		}
 	}

@@ -26,8 +26,6 @@ namespace UnityEngine
 		// As in Unity, two points closer than 1e-5 are equal.
 		public static bool operator ==(Vector3 a, Vector3 b) { return (a - b).magnitude < 1e-5f; }
 		public static bool operator !=(Vector3 a, Vector3 b) { return !(a == b); }
-		public override bool Equals(object o) { return o is Vector3 v && this == v; }
-		public override int GetHashCode() { return 0; }
 
 		public static Vector3 Lerp(Vector3 a, Vector3 b, float t) {
 			return a + (b - a) * Mathf.Clamp01(t);
@@ -127,13 +125,7 @@ namespace UnityEngine
 
 	public struct Rect
 	{
-		public float x, y, width, height;
-
 		public Rect(float x, float y, float width, float height) {
-			this.x = x;
-			this.y = y;
-			this.width = width;
-			this.height = height;
 		}
 	}
 
