@@ -102,6 +102,8 @@ public class Host
 			+ " turn " + Math.Round(main.transform.eulerAngles.y) + "  camera size " + Camera.main.orthographicSize.ToString("0.00", CultureInfo.InvariantCulture);
 	}
 
+	const string usage = "actions: tap X Y, drag X1 Y1 X2 Y2, press NAME [N], slide V, toggle, wait S";
+
 	static void Main(string[] args) {
 		Host host = new Host(args.Length > 0 ? args[0] : "playerprefs.txt");
 		Console.WriteLine(host.Status());
@@ -126,12 +128,14 @@ public class Host
 				} else if (w[0] == "wait") {
 					host.Wait(n(1));
 				} else {
-					Console.WriteLine("actions: tap X Y, drag X1 Y1 X2 Y2, press NAME [N], slide V, toggle, wait S");
+					Console.WriteLine(usage);
 					continue;
 				}
-			} catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException) {
-				Console.WriteLine("actions: tap X Y, drag X1 Y1 X2 Y2, press NAME [N], slide V, toggle, wait S");
+			} catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is ArgumentException) {
+				Console.WriteLine(usage);
 				continue;
+			} catch (TargetInvocationException e) {
+				Debug.LogError(e.InnerException.Message);
 			}
 			Console.WriteLine(host.Status());
 		}

@@ -1,7 +1,6 @@
 // The scene, built in code in its plainest working form: the camera rig with MainScript, the platform, the
 // target with the ring and the mover, an object for each of MainScript's fields, the 28 animals as blank
 // boxes and the scripts that answer MainScript's messages.
-using System;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
