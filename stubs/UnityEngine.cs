@@ -292,7 +292,7 @@ namespace UnityEngine
 				parentT?.children.Add(this);
 				position = p;
 				rotation = r;
-				localScale = value is null ? s : new Vector3(s.x / value.lossyScale.x, s.y / value.lossyScale.y, s.z / value.lossyScale.z);
+				localScale = value is null ? s : Divide(s, value.lossyScale);
 			}
 		}
 
@@ -320,8 +320,11 @@ namespace UnityEngine
 		}
 
 		public Vector3 InverseTransformPoint(Vector3 p) {
-			Vector3 v = Quaternion.Inverse(rotation) * (p - position), s = lossyScale;
-			return new Vector3(v.x / s.x, v.y / s.y, v.z / s.z);
+			return Divide(Quaternion.Inverse(rotation) * (p - position), lossyScale);
+		}
+
+		static Vector3 Divide(Vector3 a, Vector3 b) {
+			return new Vector3(a.x / b.x, a.y / b.y, a.z / b.z);
 		}
 	}
 
