@@ -916,7 +916,9 @@ public class MainScript : MonoBehaviour
 			if(rotateAmount < -4) {
 				rotateAmount = -4;
 			}
-			insPiece.transform.eulerAngles += new Vector3 (0, rotateAmount, 0);
+			if (insPiece != null) {
+				insPiece.transform.eulerAngles += new Vector3 (0, rotateAmount, 0);
+			}
 		} else {
 			if (autoRotate >= 10) {
 				rotateAmount = Mathf.Lerp (rotateAmount, 0.7f, Time.deltaTime * 5);
@@ -1202,7 +1204,7 @@ public class MainScript : MonoBehaviour
 						target.position = new Vector3(target.position.x, 0.319f, target.position.z);
 					}
 				}
-			} else {
+			} else if (insPiece != null) {
 					insPiece.transform.position = Vector3.Lerp (insPiece.transform.position, new Vector3 (target2.position.x, insPiece.transform.position.y, target2.position.z), 5 * Time.deltaTime);
 			}
 		}
@@ -1307,6 +1309,9 @@ public class MainScript : MonoBehaviour
 	public void share() {
 		RenderTexture.active = myRenderTexture;
 
+		if (tex != null) {
+			Destroy (tex);
+		}
 		tex = new Texture2D (665, myRenderTexture.height);
 
 		tex.ReadPixels (new Rect (0, 0, 665, myRenderTexture.height), 0, 0);
