@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -30,7 +29,7 @@ public class FPS : MonoBehaviour
 	public virtual void Start()
 	{
 		// Real time is used so time scale changes do not skew the rate.
-		lastInterval = (double)Time.realtimeSinceStartup;
+		lastInterval = Time.realtimeSinceStartup;
 		frames = 0;
 		fpsOn = true;
 	}
@@ -38,23 +37,23 @@ public class FPS : MonoBehaviour
 	public virtual void Update()
 	{
 		frames++;
-		float num = Time.realtimeSinceStartup;
-		if (!((double)num <= lastInterval + (double)updateInterval))
+		float now = Time.realtimeSinceStartup;
+		if (!(now <= lastInterval + updateInterval))
 		{
 			// Rate is frames over elapsed real seconds, e.g. 30 frames in 0.5 s gives 60; the
 			// interval check above keeps the divisor positive.
-			fps = (float)((double)frames / ((double)num - lastInterval));
+			fps = (float)(frames / (now - lastInterval));
 			frames = 0;
-			lastInterval = (double)num;
+			lastInterval = now;
 		}
 		// Any rate of 55 or more shows the fixed text "60 FPS".
-		if (!((double)fps < 55.0))
+		if (!(fps < 55.0))
 		{
 			myText.text = "60 FPS";
 		}
 		else
 		{
-			myText.text = (string)RuntimeServices.op_Addition(fps.ToString("f0"), " FPS");
+			myText.text = fps.ToString("f0") + " FPS";
 		}
 	}
 
