@@ -1155,8 +1155,7 @@ public class MainScript : MonoBehaviour
 						Instantiate (coinsfetti, insPiece.transform.position, Quaternion.identity);
 						for (float i = 0; i < score / 5; i++) {
 	
-							float wait = i;
-							Invoke ("getCoin", wait / 7f);
+							Invoke ("getCoin", i / 7f);
 							if (i == 4) {
 								i = 999;
 							}
@@ -1478,11 +1477,11 @@ public class MainScript : MonoBehaviour
 	void needAPiece () {
 		int randomer = UnityEngine.Random.Range (1, 2000);
 		if (randomer > 0 && randomer <= 1300) {
-			insPiece = (GameObject)Instantiate (usableNewPieces [UnityEngine.Random.Range (0, usableNewPieces.Count)], new Vector3 (target.position.x, target.position.y + 1.2f, target.position.z), Quaternion.identity);
+			insPiece = Instantiate (usableNewPieces [UnityEngine.Random.Range (0, usableNewPieces.Count)], new Vector3 (target.position.x, target.position.y + 1.2f, target.position.z), Quaternion.identity);
 		} else if(randomer > 1300 && randomer <= 1800) {
-			insPiece = (GameObject)Instantiate (usableNewPieces2 [UnityEngine.Random.Range (0, usableNewPieces2.Count)], new Vector3 (target.position.x, target.position.y + 1.2f, target.position.z), Quaternion.identity);
+			insPiece = Instantiate (usableNewPieces2 [UnityEngine.Random.Range (0, usableNewPieces2.Count)], new Vector3 (target.position.x, target.position.y + 1.2f, target.position.z), Quaternion.identity);
 		} else if(randomer > 1800 && randomer <= 2000) {
-			insPiece = (GameObject)Instantiate (usableNewPieces3 [UnityEngine.Random.Range (0, usableNewPieces3.Count)], new Vector3 (target.position.x, target.position.y + 1.2f, target.position.z), Quaternion.identity);
+			insPiece = Instantiate (usableNewPieces3 [UnityEngine.Random.Range (0, usableNewPieces3.Count)], new Vector3 (target.position.x, target.position.y + 1.2f, target.position.z), Quaternion.identity);
 		}
 		insPieceRigidbody = insPiece.GetComponent<Rigidbody> ();
 		circle.gameObject.layer = 8;
